@@ -1,0 +1,9 @@
+namespace FenvoRix.Foundation.WpfUI
+{
+    public class CsButton : System.Windows.Controls.Button
+    {
+        public CsButton()
+        {
+        }
+    }
+}

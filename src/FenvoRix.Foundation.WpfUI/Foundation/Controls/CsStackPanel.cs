@@ -1,0 +1,9 @@
+namespace FenvoRix.Foundation.WpfUI
+{
+    public class CsStackPanel : System.Windows.Controls.StackPanel
+    {
+        public CsStackPanel()
+        {
+        }
+    }
+}

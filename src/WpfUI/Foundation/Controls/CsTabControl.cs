@@ -1,0 +1,9 @@
+namespace FenvoRix.Foundation.WpfUI
+{
+    public class CsTabControl : System.Windows.Controls.TabControl
+    {
+        public CsTabControl()
+        {
+        }
+    }
+}

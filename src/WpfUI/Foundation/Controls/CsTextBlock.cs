@@ -1,0 +1,9 @@
+namespace FenvoRix.Foundation.WpfUI
+{
+    public class CsTextBlock : System.Windows.Controls.TextBlock
+    {
+        public CsTextBlock()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace FenvoRix.Foundation.WpfUI
+{
+    public class CsToolbarTray : System.Windows.Controls.ToolBarTray
+    {
+        public CsToolbarTray()
+        {
+        }
+    }
+}
