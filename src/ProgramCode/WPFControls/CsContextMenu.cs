@@ -135,12 +135,12 @@ namespace FenvoRix.Foundation.WpfUI
             if (string.IsNullOrEmpty(word))
                 word = GetWordUnderCaret()?.Trim();
 
-            if (!string.IsNullOrEmpty(word) && !word.Contains(" ") && File.Exists(SpellCheckTextBox.s_UserCustomDictionary.ToString()))
+            if (!string.IsNullOrEmpty(word) && !word.Contains(" ") && File.Exists(SpellCheckTextBox.WordDictionary.UriLocation.ToString()))
             {
-                var writer = new StreamWriter(SpellCheckTextBox.s_UserCustomDictionary.ToString(), true, Encoding.Unicode);
+                var writer = new StreamWriter(SpellCheckTextBox.WordDictionary.UriLocation.ToString(), true, Encoding.Unicode);
                 writer.WriteLine(word);
                 writer.Close();
-                SpellCheckTextBox.RefreshDictionary(textBox);
+                CsWordDictionary.RefreshDictionary(textBox);
             }
         }
     }
