@@ -1,3 +1,7 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Linq;
 using System.Windows.Controls;
 using Microsoft.VisualBasic;
 
@@ -11,7 +15,14 @@ namespace FenvoRix.Foundation.WpfUI
 
         public static bool IsInDesignMode(this Control thisControl)
         {
-            return false;
+            if (!m_IsInDesignMode.HasValue)
+            {
+                m_IsInDesignMode = DesignerProperties.GetIsInDesignMode(thisControl)
+                    || m_DesignerProcesses.Contains(Process.GetCurrentProcess().ProcessName,
+                                                    StringComparer.OrdinalIgnoreCase);
+            }
+
+            return m_IsInDesignMode.Value;
         }
     }
 }
