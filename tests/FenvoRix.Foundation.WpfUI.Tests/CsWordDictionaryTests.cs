@@ -27,7 +27,7 @@ namespace FenvoRix.Foundation.WpfUI
         public void AddWordWritesNewUnicodeDictionaryAndRaisesWordAdded()
         {
             string path = NewDictionaryPath();
-            CsWordDictionary dictionary = new CsWordDictionary(new Uri(path, UriKind.Relative));
+            CsWordDictionary dictionary = new CsWordDictionary(new Uri(path, UriKind.Absolute));
             List<string> added = new List<string>();
             dictionary.WordAdded += (sender, e) => added.Add(e.WordAdded);
 
@@ -53,7 +53,7 @@ namespace FenvoRix.Foundation.WpfUI
             string path = NewDictionaryPath();
             File.WriteAllLines(path, new[] { "#LID 1033", "stale" }, new UTF8Encoding(true));
 
-            new CsWordDictionary(new Uri(path, UriKind.Relative)).EnsureDictionaryExists();
+            new CsWordDictionary(new Uri(path, UriKind.Absolute)).EnsureDictionaryExists();
 
             Assert.Equal(new[] { "#LID " + CultureInfo.CurrentCulture.LCID }, ReadUnicodeLines(path));
         }

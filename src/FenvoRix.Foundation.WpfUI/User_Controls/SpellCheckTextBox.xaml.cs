@@ -8,7 +8,14 @@ namespace FenvoRix.Foundation.WpfUI
     public partial class SpellCheckTextBox
     {
         public static readonly DependencyProperty m_DataSourceProperty = DependencyProperty.Register(
-            "DataSource", typeof(ISpellCheckTextBoxDataSource), typeof(SpellCheckTextBox), new PropertyMetadata(null));
+            "DataSource", typeof(ISpellCheckTextBoxDataSource), typeof(SpellCheckTextBox), new PropertyMetadata(null,
+                (d, e) =>
+                {
+                    SpellCheckTextBox spellCheckTextBox = (SpellCheckTextBox)d;
+                    ISpellCheckTextBoxDataSource value = (ISpellCheckTextBoxDataSource)e.NewValue;
+                    spellCheckTextBox.SpTextBox.DataContext = new SpellCheckTextBoxDataContext(value);
+                    spellCheckTextBox.m_SpellCheckDataSource = value;
+                }));
 
         private static CsWordDictionary m_Dictionary;
         private ISpellCheckTextBoxDataSource m_SpellCheckDataSource;
@@ -32,7 +39,7 @@ namespace FenvoRix.Foundation.WpfUI
 
             if (!CsWordDictionary.DoesOsSupportRegisteringDictionaries())
             {
-                SpellCheck.GetCustomDictionaries(SpTextBox).Add(WordDictionary.UriLocation);
+                SpTextBox.Loaded += (s, e) => SpellCheck.GetCustomDictionaries(SpTextBox).Add(WordDictionary.UriLocation);
             }
         }
 
@@ -52,7 +59,7 @@ namespace FenvoRix.Foundation.WpfUI
                                                                             "Custom Dictionary"))
                                                                    .FullName,
                                                                 "OSC_user_custom_dict.dic"),
-                                                            UriKind.Relative));
+                                                            UriKind.Absolute));
                     m_Dictionary.EnsureDictionaryExists();
                 }
 
@@ -63,11 +70,7 @@ namespace FenvoRix.Foundation.WpfUI
         public ISpellCheckTextBoxDataSource DataSource
         {
             get => m_SpellCheckDataSource;
-            set
-            {
-                SpTextBox.DataContext = new SpellCheckTextBoxDataContext(value);
-                m_SpellCheckDataSource = value;
-            }
+            set => SetValue(m_DataSourceProperty, value);
         }
 
         public void SelectForEditing()

@@ -135,9 +135,9 @@ namespace FenvoRix.Foundation.WpfUI
             if (string.IsNullOrEmpty(word))
                 word = GetWordUnderCaret()?.Trim();
 
-            if (!string.IsNullOrEmpty(word) && !word.Contains(" ") && File.Exists(SpellCheckTextBox.WordDictionary.UriLocation.ToString()))
+            if (!string.IsNullOrEmpty(word) && !word.Contains(" ") && File.Exists(SpellCheckTextBox.WordDictionary.UriLocation.OriginalString))
             {
-                var writer = new StreamWriter(SpellCheckTextBox.WordDictionary.UriLocation.ToString(), true, Encoding.Unicode);
+                var writer = new StreamWriter(SpellCheckTextBox.WordDictionary.UriLocation.OriginalString, true, Encoding.Unicode);
                 writer.WriteLine(word);
                 writer.Close();
                 CsWordDictionary.RefreshDictionary(textBox);
