@@ -102,12 +102,14 @@ namespace FenvoRix.Foundation.WpfUI
 
                 if (oldDictionary != null)
                 {
-                    oldDictionary.WordAdded -= textBox.AddToDictinaryDestination_WordAdded;
+                    WeakEventManager<CsWordDictionary, WordAddedEventArgs>.RemoveHandler(
+                        oldDictionary, "WordAdded", textBox.AddToDictinaryDestination_WordAdded);
                 }
 
                 if (newDictionary != null)
                 {
-                    newDictionary.WordAdded += textBox.AddToDictinaryDestination_WordAdded;
+                    WeakEventManager<CsWordDictionary, WordAddedEventArgs>.AddHandler(
+                        newDictionary, "WordAdded", textBox.AddToDictinaryDestination_WordAdded);
                 }
 
                 if (!CsWordDictionary.DoesOsSupportRegisteringDictionaries())

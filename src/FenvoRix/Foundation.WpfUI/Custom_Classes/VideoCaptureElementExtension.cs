@@ -65,11 +65,11 @@ namespace FenvoRix.Foundation.WpfUI
 
             CsDirectory.EnsureDirectoryExists(destinationFolder);
             string fileFullPath = Path.Combine(destinationFolder, filenameLocal + ".jpeg");
-            PngBitmapEncoder pngEncoder = new PngBitmapEncoder();
-            pngEncoder.Frames.Add(BitmapFrame.Create(frame));
+            JpegBitmapEncoder jpegEncoder = new JpegBitmapEncoder();
+            jpegEncoder.Frames.Add(BitmapFrame.Create(frame));
             using (MemoryStream stream = new MemoryStream())
             {
-                pngEncoder.Save(stream);
+                jpegEncoder.Save(stream);
 
                 using (FileStream file = new FileStream(fileFullPath, FileMode.Create))
                 {
