@@ -80,8 +80,8 @@ namespace FenvoRix.Foundation.WpfUI
                 LogFile.EnterInformation(
                     "CsWordDictionary.EnsureDictionaryExists",
                     "Created new dictionary at \"" + UriLocation.OriginalString + "\"");
-                string londLine = "#LID " + System.Globalization.CultureInfo.CurrentCulture.LCID;
-                File.WriteAllLines(UriLocation.OriginalString, new[] { londLine }, Encoding.Unicode);
+                string lidLine = "#LID " + System.Globalization.CultureInfo.CurrentCulture.LCID;
+                File.WriteAllLines(UriLocation.OriginalString, new[] { lidLine }, Encoding.Unicode);
                 EnsureDictionaryHasBeenAddedToRegistry();
             }
 

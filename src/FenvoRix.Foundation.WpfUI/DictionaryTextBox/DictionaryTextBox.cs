@@ -103,13 +103,13 @@ namespace FenvoRix.Foundation.WpfUI
                 if (oldDictionary != null)
                 {
                     WeakEventManager<CsWordDictionary, WordAddedEventArgs>.RemoveHandler(
-                        oldDictionary, "WordAdded", textBox.AddToDictinaryDestination_WordAdded);
+                        oldDictionary, "WordAdded", textBox.AddToDictionaryDestination_WordAdded);
                 }
 
                 if (newDictionary != null)
                 {
                     WeakEventManager<CsWordDictionary, WordAddedEventArgs>.AddHandler(
-                        newDictionary, "WordAdded", textBox.AddToDictinaryDestination_WordAdded);
+                        newDictionary, "WordAdded", textBox.AddToDictionaryDestination_WordAdded);
                 }
 
                 if (!CsWordDictionary.DoesOsSupportRegisteringDictionaries())
@@ -179,19 +179,19 @@ namespace FenvoRix.Foundation.WpfUI
                 return null;
             }
 
-            int caretIndex = CaretIndex;
-            int start = caretIndex;
-            while (caretIndex > 0 && (char.IsLetter(text[caretIndex - 1]) | text[caretIndex - 1] == '-'))
+            int wordStart = CaretIndex;
+            int wordEnd = wordStart;
+            while (wordStart > 0 && (char.IsLetter(text[wordStart - 1]) | text[wordStart - 1] == '-'))
             {
-                caretIndex--;
+                wordStart--;
             }
 
-            while (start < text.Length && (char.IsLetter(text[start]) | text[start] == '-'))
+            while (wordEnd < text.Length && (char.IsLetter(text[wordEnd]) | text[wordEnd] == '-'))
             {
-                start++;
+                wordEnd++;
             }
 
-            return Text.Substring(caretIndex, start - caretIndex);
+            return Text.Substring(wordStart, wordEnd - wordStart);
         }
 
         private void AddWordToCustomDictionary(object sender, System.EventArgs e)
@@ -215,7 +215,7 @@ namespace FenvoRix.Foundation.WpfUI
             AddToDictionaryDestination.AddWord(wordToAdd);
         }
 
-        private void AddToDictinaryDestination_WordAdded(object sender, WordAddedEventArgs e)
+        private void AddToDictionaryDestination_WordAdded(object sender, WordAddedEventArgs e)
         {
             CsWordDictionary.RefreshDictionary(this);
         }

@@ -70,19 +70,19 @@ namespace FenvoRix.Foundation.WpfUI
                 return null;
             }
 
-            int caretIndex = TextBox.CaretIndex;
-            int start = caretIndex;
-            while (caretIndex > 0 && (char.IsLetter(text[caretIndex - 1]) | text[caretIndex - 1] == '-'))
+            int wordStart = TextBox.CaretIndex;
+            int wordEnd = wordStart;
+            while (wordStart > 0 && (char.IsLetter(text[wordStart - 1]) | text[wordStart - 1] == '-'))
             {
-                caretIndex -= 1;
+                wordStart -= 1;
             }
 
-            while (start < text.Length && (char.IsLetter(text[start]) | text[start] == '-'))
+            while (wordEnd < text.Length && (char.IsLetter(text[wordEnd]) | text[wordEnd] == '-'))
             {
-                start += 1;
+                wordEnd += 1;
             }
 
-            return TextBox.Text.Substring(caretIndex, start - caretIndex);
+            return TextBox.Text.Substring(wordStart, wordEnd - wordStart);
         }
 
         private void InitialiseMenuItems()
