@@ -66,7 +66,7 @@ namespace FenvoRix.Foundation.WpfUI
             CsDirectory.EnsureDirectoryExists(destinationFolder);
             string fileFullPath = Path.Combine(destinationFolder, filenameLocal + ".jpeg");
             JpegBitmapEncoder jpegEncoder = new JpegBitmapEncoder();
-            jpegEncoder.Frames.Add(BitmapFrame.Create(frame));
+            jpegEncoder.Frames.Add(frame);
             using (MemoryStream stream = new MemoryStream())
             {
                 jpegEncoder.Save(stream);

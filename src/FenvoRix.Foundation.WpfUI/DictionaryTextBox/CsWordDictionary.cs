@@ -101,10 +101,7 @@ namespace FenvoRix.Foundation.WpfUI
 
         protected virtual void OnWordAdded(string addedWord)
         {
-            if (WordAdded != null)
-            {
-                WordAdded?.Invoke(this, new WordAddedEventArgs(addedWord));
-            }
+            WordAdded?.Invoke(this, new WordAddedEventArgs(addedWord));
         }
 
         private void EnsureDictionaryHasBeenAddedToRegistry()

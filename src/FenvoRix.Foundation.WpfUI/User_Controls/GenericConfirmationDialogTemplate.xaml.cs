@@ -30,31 +30,19 @@ namespace FenvoRix.Foundation.WpfUI
 
         public string MessageBodyText
         {
-            get
-            {
-                var str = System.Convert.ToString(GetValue(MessageBodyTextProperty));
-                return str;
-            }
+            get => System.Convert.ToString(GetValue(MessageBodyTextProperty));
             set => SetValue(MessageBodyTextProperty, value);
         }
 
         public string OkButtonText
         {
-            get
-            {
-                var str = System.Convert.ToString(GetValue(OkButtonTextProperty));
-                return str;
-            }
+            get => System.Convert.ToString(GetValue(OkButtonTextProperty));
             set => SetValue(OkButtonTextProperty, value);
         }
 
         public string CancelButtonText
         {
-            get
-            {
-                var str = System.Convert.ToString(GetValue(CancelButtonTextProperty));
-                return str;
-            }
+            get => System.Convert.ToString(GetValue(CancelButtonTextProperty));
             set => SetValue(CancelButtonTextProperty, value);
         }
 

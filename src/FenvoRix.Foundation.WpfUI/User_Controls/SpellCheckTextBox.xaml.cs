@@ -80,15 +80,12 @@ namespace FenvoRix.Foundation.WpfUI
 
         public event EventHandler Submit;
 
-        protected virtual void OnSubmit(System.EventArgs e)
+        protected virtual void OnSubmit(EventArgs e)
         {
-            if (Submit != null)
-            {
-                Submit?.Invoke(this, e);
-            }
+            Submit?.Invoke(this, e);
         }
 
-        private void SpTextBox_Submit(object sender, System.EventArgs e)
+        private void SpTextBox_Submit(object sender, EventArgs e)
         {
             OnSubmit(e);
         }

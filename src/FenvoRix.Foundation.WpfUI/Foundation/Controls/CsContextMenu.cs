@@ -61,7 +61,7 @@ namespace FenvoRix.Foundation.WpfUI
             }
         }
 
-        private string? GetWordUnderCaret()
+        private string GetWordUnderCaret()
         {
             if (!IsCaretUnderWord())
                 return null;

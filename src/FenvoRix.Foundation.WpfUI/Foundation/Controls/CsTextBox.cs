@@ -19,12 +19,9 @@ namespace FenvoRix.Foundation.WpfUI
             base.OnKeyDown(e);
         }
 
-        protected virtual void OnSubmit(System.EventArgs e)
+        protected virtual void OnSubmit(EventArgs e)
         {
-            if (Submit != null)
-            {
-                Submit?.Invoke(this, e);
-            }
+            Submit?.Invoke(this, e);
         }
 
         [Browsable(true)]
