@@ -54,8 +54,8 @@ namespace FenvoRix.Foundation.WpfUI
             if (!m_SupportsRegisteringDictionaries.HasValue)
             {
                 const string section = "CsWordDictionary.DoesOsSupportRegisteringDictionaries";
-                if (Environment.OSVersion.Version.Major < 6 |
-                    Environment.OSVersion.Version.Major == 6 & Environment.OSVersion.Version.Minor <= 1)
+                if (Environment.OSVersion.Version.Major < 6 ||
+                    Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor <= 1)
                 {
                     // Windows 7 and earlier don't support this
                     LogFile.EnterInformation(section, "Registry Spelling Dictionaries Not Supported.");

@@ -157,7 +157,7 @@ namespace FenvoRix.Foundation.WpfUI
         {
             char[] text = Text.ToCharArray();
 
-            if (SelectionStart >= text.Length | (SelectionStart > 0 && char.IsWhiteSpace(text[SelectionStart - 1])) &
+            if (SelectionStart >= text.Length || (SelectionStart > 0 && char.IsWhiteSpace(text[SelectionStart - 1])) &&
                 (SelectionStart < text.Length && char.IsWhiteSpace(text[SelectionStart])))
             {
                 return false;
@@ -181,12 +181,12 @@ namespace FenvoRix.Foundation.WpfUI
 
             int wordStart = CaretIndex;
             int wordEnd = wordStart;
-            while (wordStart > 0 && (char.IsLetter(text[wordStart - 1]) | text[wordStart - 1] == '-'))
+            while (wordStart > 0 && (char.IsLetter(text[wordStart - 1]) || text[wordStart - 1] == '-'))
             {
                 wordStart--;
             }
 
-            while (wordEnd < text.Length && (char.IsLetter(text[wordEnd]) | text[wordEnd] == '-'))
+            while (wordEnd < text.Length && (char.IsLetter(text[wordEnd]) || text[wordEnd] == '-'))
             {
                 wordEnd++;
             }

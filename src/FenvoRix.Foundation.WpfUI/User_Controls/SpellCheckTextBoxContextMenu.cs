@@ -72,12 +72,12 @@ namespace FenvoRix.Foundation.WpfUI
 
             int wordStart = TextBox.CaretIndex;
             int wordEnd = wordStart;
-            while (wordStart > 0 && (char.IsLetter(text[wordStart - 1]) | text[wordStart - 1] == '-'))
+            while (wordStart > 0 && (char.IsLetter(text[wordStart - 1]) || text[wordStart - 1] == '-'))
             {
                 wordStart -= 1;
             }
 
-            while (wordEnd < text.Length && (char.IsLetter(text[wordEnd]) | text[wordEnd] == '-'))
+            while (wordEnd < text.Length && (char.IsLetter(text[wordEnd]) || text[wordEnd] == '-'))
             {
                 wordEnd += 1;
             }
@@ -110,8 +110,8 @@ namespace FenvoRix.Foundation.WpfUI
         {
             char[] text = TextBox.Text.ToCharArray();
 
-            if (TextBox.SelectionStart >= text.Length | (TextBox.SelectionStart > 0
-                && char.IsWhiteSpace(text[TextBox.SelectionStart - 1])) & (TextBox.SelectionStart < text.Length
+            if (TextBox.SelectionStart >= text.Length || (TextBox.SelectionStart > 0
+                && char.IsWhiteSpace(text[TextBox.SelectionStart - 1])) && (TextBox.SelectionStart < text.Length
                 && char.IsWhiteSpace(text[TextBox.SelectionStart])))
             {
                 return false;

@@ -103,8 +103,8 @@ namespace FenvoRix.Foundation.WpfUI
 
             var text = textBox.Text.ToCharArray();
 
-            if ((textBox.SelectionStart >= text.Length) |
-                ((textBox.SelectionStart > 0) && char.IsWhiteSpace(text[textBox.SelectionStart - 1])) &
+            if ((textBox.SelectionStart >= text.Length) ||
+                ((textBox.SelectionStart > 0) && char.IsWhiteSpace(text[textBox.SelectionStart - 1])) &&
                 ((textBox.SelectionStart < text.Length) && char.IsWhiteSpace(text[textBox.SelectionStart])))
             {
                 return false;

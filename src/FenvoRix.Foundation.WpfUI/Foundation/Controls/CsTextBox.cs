@@ -10,7 +10,7 @@ namespace FenvoRix.Foundation.WpfUI
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            if (e.Key == Key.Return & (Keyboard.Modifiers & ModifierKeys.Control) > 0 & AcceptsCtrlEnter)
+            if (e.Key == Key.Return && (Keyboard.Modifiers & ModifierKeys.Control) > 0 && AcceptsCtrlEnter)
             {
                 OnSubmit(EventArgs.Empty);
                 e.Handled = true;
