@@ -31,8 +31,7 @@ namespace FenvoRix.Foundation.WpfUI
     ///     </DockPanel>
     /// 
     ///     <DockPanel Grid.Row="0" Grid.RowSpan="3">
-    ///         <wpfUI:GenericNotificationDialog DockPanel.Dock="Right"
-    ///                                      BlurEffect="{Binding ElementName=dockPanelMainContent, Path=Effect}"
+    ///         <wpfUI:GenericNotificationDialogTemplate DockPanel.Dock="Right"
     ///                                      VerticalAlignment="Center"
     ///                                      Visibility="{Binding GenericNotificationDialogVisibility}" 
     ///                                      MessageBodyText="{Binding GenericNotificationDialogMessageBodyText}"
