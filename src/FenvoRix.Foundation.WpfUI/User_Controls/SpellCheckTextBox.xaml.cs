@@ -12,13 +12,11 @@ namespace FenvoRix.Foundation.WpfUI
                 (d, e) =>
                 {
                     SpellCheckTextBox spellCheckTextBox = (SpellCheckTextBox)d;
-                    ISpellCheckTextBoxDataSource value = (ISpellCheckTextBoxDataSource)e.NewValue;
-                    spellCheckTextBox.SpTextBox.DataContext = new SpellCheckTextBoxDataContext(value);
-                    spellCheckTextBox.m_SpellCheckDataSource = value;
+                    spellCheckTextBox.SpTextBox.DataContext =
+                        new SpellCheckTextBoxDataContext((ISpellCheckTextBoxDataSource)e.NewValue);
                 }));
 
         private static CsWordDictionary m_Dictionary;
-        private ISpellCheckTextBoxDataSource m_SpellCheckDataSource;
 
         public SpellCheckTextBox()
         {
@@ -69,7 +67,7 @@ namespace FenvoRix.Foundation.WpfUI
 
         public ISpellCheckTextBoxDataSource DataSource
         {
-            get => m_SpellCheckDataSource;
+            get => (ISpellCheckTextBoxDataSource)GetValue(m_DataSourceProperty);
             set => SetValue(m_DataSourceProperty, value);
         }
 
